@@ -1,0 +1,78 @@
+using UnityEngine;
+using Cinemachine;
+
+/// <summary>
+/// Swaps the player for the capsule body, keeping position and velocity, and moves the camera to
+/// follow it.
+/// </summary>
+public class PickUpBody : MonoBehaviour
+{
+    AudioSource pickupSound;
+    public Animator animator;
+
+    public GameObject CapsulePlayerPrefab;
+    public GameObject SphereColliderPrefab;
+
+    public CinemachineVirtualCamera cinemachine;
+
+    private void Start()
+    {
+        pickupSound = GetComponent<AudioSource>();
+    }
+
+    private void OnTriggerEnter(Collider player)
+    {
+        //Setting player movement/velocity and transform too the new body
+        Vector3 pickupPos = player.transform.position;
+        // Reads the Rigidbody before the tag check, so any collider without one entering this
+        // trigger throws.
+        Vector3 pickupVel = player.GetComponent<Rigidbody>().velocity;
+
+        if (player.gameObject.CompareTag("Player"))
+        {
+            if (pickupSound.isPlaying == false)
+                pickupSound.Play();
+
+
+            //De-activating current body
+            GameObject playerPrefab = player.gameObject;
+            playerPrefab.SetActive(false);
+
+            //Activating new body
+            GameObject newPlayer = CapsulePlayerPrefab;
+
+            // The capsule is a scene object that starts inactive, so velocity and position are set
+            // before it is enabled.
+            newPlayer.GetComponent<Rigidbody>().velocity = pickupVel;
+            newPlayer.transform.position = pickupPos;
+            newPlayer.SetActive(true);
+
+            //Adjusting the follow camera
+            cinemachine.Follow = newPlayer.transform;
+
+            SwitchState();
+            Disable();
+        }
+
+    }
+
+    void SwitchState()
+    {
+        animator.SetBool("HeadCamera", false);
+    }
+
+    void Disable()
+    {
+        // Disable renderer (mesh)
+        foreach (MeshRenderer rend in GetComponentsInChildren<MeshRenderer>())
+        {
+            rend.enabled = false;
+        }
+
+        // Disable collider
+        GetComponent<BoxCollider>().enabled = false;
+
+        // Waits for the pickup sound to finish before the object is destroyed.
+        Destroy(gameObject, pickupSound.clip.length);
+    }
+}
