@@ -110,6 +110,7 @@ public class Level
         zone = Make("TriggerZone", new Vector3(0, 0.5f, -5), IgnoreRaycastLayer);
         Box(zone, new Vector3(3, 1, 1)).isTrigger = true;
         var trigger = zone.AddComponent<TriggerZone>();
+        trigger.triggeringObjects = 1 << PlayerLayer;
         trigger.objectEnteredTrigger = new UnityEvent();
         trigger.objectEnteredTrigger.AddListener(fader.FadeInText);
 

@@ -17,7 +17,7 @@ public class TriggerZone : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Fires for any collider; triggeringObjects is not checked.
-        objectEnteredTrigger.Invoke();
+        if ((triggeringObjects & 1 << other.gameObject.layer) != 0)
+            objectEnteredTrigger.Invoke();
     }
 }

@@ -55,10 +55,13 @@ public class WorldTests
     }
 
     [Fact]
-    public void TheBallEnteringTheZoneFadesTheTextIn()
+    public void OnlyTheTriggeringLayersSetTheZoneOff()
     {
         var level = new Level();
         level.Frames(1);
+        level.grappableBody.Put(0, 0.5f, -5);
+        level.Frames(60);
+        Assert.Equal(0, level.text.GetComponent<UnityEngine.UI.Text>().color.a);
         level.ball.Put(0, 0.5f, -4);
         level.Frames(60);
         Assert.Equal(1, level.text.GetComponent<UnityEngine.UI.Text>().color.a);
