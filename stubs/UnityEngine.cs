@@ -319,7 +319,7 @@ namespace UnityEngine
 
         static List<Behaviour> Behaviours()
         {
-            return objects.ToList().SelectMany(obj => obj.components.OfType<Behaviour>()).ToList();
+            return objects.SelectMany(obj => obj.components.OfType<Behaviour>()).ToList();
         }
 
         static void Send(string methodName)

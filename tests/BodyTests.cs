@@ -3,14 +3,6 @@ using Xunit;
 
 public class BodyTests
 {
-    static Level PickedUpBody()
-    {
-        var level = new Level();
-        level.ball.Put(30, 0.5f, 0);
-        level.Frames(2);
-        return level;
-    }
-
     [Fact]
     public void TheBodyPickupSwapsTheBallForTheCapsule()
     {
@@ -34,7 +26,7 @@ public class BodyTests
     [Fact]
     public void ArrowKeysWalkTheCapsuleAndTurnItThatWay()
     {
-        var level = PickedUpBody();
+        var level = Play.WithBallAt(30);
         level.Frames(20, "right");
         Assert.InRange(level.capsule.GetComponent<Rigidbody>().velocity.x, 8f, 9f);
         Assert.InRange(level.capsule.transform.rotation.eulerAngles.y, 30f, 90f);
@@ -43,7 +35,7 @@ public class BodyTests
     [Fact]
     public void TheCapsuleWalksOnlyOnTheGroundWithAKeyHeld()
     {
-        var level = PickedUpBody();
+        var level = Play.WithBallAt(30);
         var animator = level.capsule.GetComponent<Animator>();
         level.Frame("up");
         Assert.True(animator.GetBool("IsWalking"));
@@ -57,7 +49,7 @@ public class BodyTests
     [Fact]
     public void HeavyStepEventsPlayAStepSoundAndLightOnesNothing()
     {
-        var level = PickedUpBody();
+        var level = Play.WithBallAt(30);
         var sound = level.capsule.GetComponent<AudioSource>();
         level.capsule.SendMessage("Step", new AnimationEvent { animatorClipInfo = new AnimatorClipInfo { weight = 0.9f } });
         Assert.Null(sound.clip);

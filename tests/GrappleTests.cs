@@ -3,14 +3,6 @@ using Xunit;
 
 public class GrappleTests
 {
-    static Level PickedUpGrapple()
-    {
-        var level = new Level();
-        level.ball.Put(-4, 0.5f, 0);
-        level.Frames(1);
-        return level;
-    }
-
     [Fact]
     public void TheGrapplePickupSwitchesGrapplingOnThenHidesAndGoes()
     {
@@ -29,7 +21,7 @@ public class GrappleTests
     [Fact]
     public void ClickingAGrappableObjectGrapplesItAndMouseUpLetsGo()
     {
-        var level = PickedUpGrapple();
+        var level = Play.WithBallAt(-4);
         level.Frame("mouse -8 6");
         Play.Near(new Vector3(-8, 6, -0.5f), level.ropeEnd.position);
         Assert.Same(level.grappableBox.transform, level.ropeEnd.parent);
@@ -45,7 +37,7 @@ public class GrappleTests
     [Fact]
     public void GrapplingABodyJoinsItAndTheRopeEndFollowsIt()
     {
-        var level = PickedUpGrapple();
+        var level = Play.WithBallAt(-4);
         level.Frame("mouse -8 0.5");
         Assert.False(level.ropeEnd.GetComponent<Rigidbody>().isKinematic);
         Assert.Same(level.grappableBody.GetComponent<Rigidbody>(), level.ropeEnd.GetComponent<FixedJoint>().connectedBody);
@@ -57,7 +49,7 @@ public class GrappleTests
     [Fact]
     public void ADefaultLayerObjectAcrossTheLineLetsGo()
     {
-        var level = PickedUpGrapple();
+        var level = Play.WithBallAt(-4);
         level.Frame("mouse -8 6");
         level.ball.Put(-16, 0.5f, 0);
         level.Frame("mouse -8 6");
@@ -68,7 +60,7 @@ public class GrappleTests
     [Fact]
     public void AClickOnNothingGrappableDoesNotGrapple()
     {
-        var level = PickedUpGrapple();
+        var level = Play.WithBallAt(-4);
         level.Frame("mouse 0 10");
         Assert.Same(level.ropeRest, level.ropeEnd.parent);
         Assert.Equal(0, level.ball.GetComponent<SpringJoint>().maxDistance);
@@ -77,7 +69,7 @@ public class GrappleTests
     [Fact]
     public void TheRopeLineFollowsTheBallAndTheRopeEnd()
     {
-        var level = PickedUpGrapple();
+        var level = Play.WithBallAt(-4);
         level.Frames(3, "mouse -8 6 right");
         Play.Near(level.ball.transform.position, level.rope.GetPosition(0));
         Play.Near(new Vector3(-8, 6, -0.5f), level.rope.GetPosition(1));

@@ -15,6 +15,14 @@ static class Play
         }
     }
 
+    public static Level WithBallAt(float x)
+    {
+        var level = new Level();
+        level.ball.Put(x, 0.5f, 0);
+        level.Frames(2);
+        return level;
+    }
+
     public static void Put(this GameObject obj, float x, float y, float z)
     {
         obj.transform.position = new Vector3(x, y, z);
