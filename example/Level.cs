@@ -14,7 +14,7 @@ public class Level
 {
     public const int IgnoreRaycastLayer = 2, GroundLayer = 8, GrappableLayer = 9, PlayerLayer = 10;
 
-    public readonly GameObject ball, capsule, wall, respawnPoint, deathBlock, grapplePickup, grappableBox, grappableBody,
+    public readonly GameObject ball, capsule, respawnPoint, deathBlock, grapplePickup, grappableBox, grappableBody,
         laser, platform, rotator, wheel, text, zone, bodyPickup;
     public readonly Transform ropeRest, ropeEnd;
     public readonly LineRenderer rope;
@@ -26,8 +26,7 @@ public class Level
     {
         Engine.Clear();
         Box(Make("Ground", new Vector3(15, -0.5f, 0), GroundLayer), new Vector3(70, 1, 20));
-        wall = Make("Wall", new Vector3(-12, 2, 0));
-        Box(wall, new Vector3(1, 4, 10));
+        Box(Make("Wall", new Vector3(-12, 2, 0)), new Vector3(1, 4, 10));
 
         ball = Make("Ball", new Vector3(0, 0.5f, 0), PlayerLayer, "Player");
         ball.SetActive(false);
