@@ -178,6 +178,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var boxes = Boxes();
+            var resting = boxes.Where(box => !box.isTrigger && !Moving(box)).ToList();
             foreach (var obj in Engine.objects.Where(obj => obj.activeInHierarchy && Moving(obj.transform)).ToList())
             {
                 var body = obj.GetComponent<Rigidbody>();
@@ -191,7 +192,11 @@ namespace UnityEngine
                 }
                 obj.transform.position += body.velocity * dt;
                 var own = boxes.FirstOrDefault(box => box.gameObject == obj && !box.isTrigger);
-                foreach (var other in boxes.Where(box => own != null && box.gameObject != obj && !box.isTrigger && !Moving(box)))
+                if (own == null)
+                {
+                    continue;
+                }
+                foreach (var other in resting)
                 {
                     PushOut(body, own, other);
                 }
