@@ -79,7 +79,6 @@ public class Level
         beam.laserBlockingObjects = 1 | 1 << PlayerLayer;
         beam.StartPoint = laser.transform;
         beam.EndPoint = Make("LaserEnd", new Vector3(8, 0.5f, 4)).transform;
-        Box(Make("LaserWall", new Vector3(8, 0.5f, 4)), new Vector3(1, 1, 1));
         var timer = laser.AddComponent<PeriodicLaserEnabler>();
         timer.activatedDuration = 2;
         timer.deactivatedDuration = 2;

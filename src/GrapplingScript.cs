@@ -49,9 +49,9 @@ public class GrapplingScript : MonoBehaviour
             Vector3 toTarget = mouseHitPos - transform.position;
             toTarget.Normalize();
 
-            // Any defaultLayer hit anywhere along the ray toward the grapple point ends the
-            // grapple, so the layer must not include the grapple target itself.
-            if (Physics.Raycast(transform.position, toTarget, Mathf.Infinity, defaultLayer))
+            // Any defaultLayer hit between the object and the grapple point ends the grapple, so
+            // the layer must not include the grapple target itself.
+            if (Physics.Raycast(transform.position, toTarget, Vector3.Distance(transform.position, mouseHitPos), defaultLayer))
             {
                 StopGrapple();
             }

@@ -62,12 +62,16 @@ public class LaserScript : MonoBehaviour
     // creates a line between two points that you can see in the game. the EndPoint does not go any further than something with the layermask.
     void UpdateBeamPosition()
     {
-        // When nothing is hit the line keeps its last positions, so EndPoint needs a blocker
-        // behind it for the beam to update.
+        // When nothing is hit the line runs all the way to EndPoint.
         if (Physics.Linecast(StartPoint.position, EndPoint.position, out RaycastHit hit, laserBlockingObjects))
         {
             LaserLine.SetPosition(0, StartPoint.position);
             LaserLine.SetPosition(1, hit.point);
+        }
+        else
+        {
+            LaserLine.SetPosition(0, StartPoint.position);
+            LaserLine.SetPosition(1, EndPoint.position);
         }
     }
 

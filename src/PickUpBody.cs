@@ -24,12 +24,10 @@ public class PickUpBody : MonoBehaviour
     {
         //Setting player movement/velocity and transform too the new body
         Vector3 pickupPos = player.transform.position;
-        // Reads the Rigidbody before the tag check, so any collider without one entering this
-        // trigger throws.
-        Vector3 pickupVel = player.GetComponent<Rigidbody>().velocity;
 
         if (player.gameObject.CompareTag("Player"))
         {
+            Vector3 pickupVel = player.GetComponent<Rigidbody>().velocity;
             if (pickupSound.isPlaying == false)
                 pickupSound.Play();
 
@@ -41,11 +39,11 @@ public class PickUpBody : MonoBehaviour
             //Activating new body
             GameObject newPlayer = CapsulePlayerPrefab;
 
-            // The capsule is a scene object that starts inactive, so velocity and position are set
-            // before it is enabled.
-            newPlayer.GetComponent<Rigidbody>().velocity = pickupVel;
+            // The capsule is a scene object that starts inactive, so its position is set before it
+            // is enabled and its velocity after, as an inactive body keeps none.
             newPlayer.transform.position = pickupPos;
             newPlayer.SetActive(true);
+            newPlayer.GetComponent<Rigidbody>().velocity = pickupVel;
 
             //Adjusting the follow camera
             cinemachine.Follow = newPlayer.transform;

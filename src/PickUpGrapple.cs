@@ -12,14 +12,15 @@ public class PickUpGrapple : MonoBehaviour
 
     private void OnTriggerEnter(Collider player)
     {
-        if (pickupSound.isPlaying == false)
-            pickupSound.Play();
+        if (player.gameObject.CompareTag("Player"))
+        {
+            if (pickupSound.isPlaying == false)
+                pickupSound.Play();
 
-        // Runs for any collider, without checking the tag, and throws if it has no
-        // GrapplingScript.
-        player.gameObject.GetComponent<GrapplingScript>().enabled = true;
+            player.gameObject.GetComponent<GrapplingScript>().enabled = true;
 
-        Disable();
+            Disable();
+        }
     }
 
     void Disable()

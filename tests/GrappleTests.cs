@@ -47,9 +47,13 @@ public class GrappleTests
     }
 
     [Fact]
-    public void ADefaultLayerObjectAcrossTheLineLetsGo()
+    public void ADefaultLayerObjectAcrossTheLineLetsGoButNotOneBehindTheTarget()
     {
         var level = Play.WithBallAt(-4);
+        level.ball.Put(-4, 0.5f, 3.5f);
+        level.Frame("mouse -8 0.5");
+        Assert.Same(level.grappableBody.transform, level.ropeEnd.parent);
+        level.Frame("");
         level.Frame("mouse -8 6");
         level.ball.Put(-16, 0.5f, 0);
         level.Frame("mouse -8 6");

@@ -39,7 +39,7 @@ public class HazardTests
         var level = new Level();
         var beam = level.laser.GetComponent<LineRenderer>();
         level.Frames(1);
-        Play.Near(new Vector3(8, 0.5f, 3.5f), beam.GetPosition(1));
+        Play.Near(new Vector3(8, 0.5f, 4), beam.GetPosition(1));
         level.ball.Put(8, 0.5f, 0);
         string log = Play.Log(() => level.Frames(1));
         Assert.Contains("Player is dead.", log);
