@@ -63,14 +63,13 @@ public class LaserScript : MonoBehaviour
     void UpdateBeamPosition()
     {
         // When nothing is hit the line runs all the way to EndPoint.
+        LaserLine.SetPosition(0, StartPoint.position);
         if (Physics.Linecast(StartPoint.position, EndPoint.position, out RaycastHit hit, laserBlockingObjects))
         {
-            LaserLine.SetPosition(0, StartPoint.position);
             LaserLine.SetPosition(1, hit.point);
         }
         else
         {
-            LaserLine.SetPosition(0, StartPoint.position);
             LaserLine.SetPosition(1, EndPoint.position);
         }
     }
