@@ -203,7 +203,6 @@ namespace UnityEngine
             }
 
             var touching = new HashSet<(BoxCollider, BoxCollider)>();
-            boxes = Boxes();
             for (int i = 0; i < boxes.Count; i++)
             {
                 for (int j = i + 1; j < boxes.Count; j++)
