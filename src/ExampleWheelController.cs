@@ -21,7 +21,7 @@ public class ExampleWheelController : MonoBehaviour
         m_Rigidbody = GetComponent<Rigidbody>();
         // Raises the angular speed cap to 100 rad/s so the wheel can spin well past Unity's
         // default limit.
-        m_Rigidbody.maxAngularVelocity = 1*100;
+        m_Rigidbody.maxAngularVelocity = 100;
     }
 
     void Update ()
@@ -29,10 +29,10 @@ public class ExampleWheelController : MonoBehaviour
         
         if (Input.GetKey (KeyCode.UpArrow))
         {
-            m_Rigidbody.AddRelativeTorque(new Vector3(-1*acceleration, 0, 0), ForceMode.Acceleration);
+            m_Rigidbody.AddRelativeTorque(new Vector3(-acceleration, 0, 0), ForceMode.Acceleration);
         }else if (Input.GetKey (KeyCode.DownArrow))
         {
-            m_Rigidbody.AddRelativeTorque(new Vector3(1*acceleration, 0, 0), ForceMode.Acceleration);
+            m_Rigidbody.AddRelativeTorque(new Vector3(acceleration, 0, 0), ForceMode.Acceleration);
         }
 
         // Spin is scaled so 25 rad/s backward gives 0.25, the clamp limit below.

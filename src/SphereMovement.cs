@@ -25,12 +25,12 @@ public class SphereMovement : MonoBehaviour
         // from other forces.
         if (Input.GetAxisRaw("Horizontal") > 0 && Mathf.Abs(rb.velocity.x) < maxSpeed)
         {
-            rb.AddForce(new Vector3(1 * forceAmount, 0, 0));
+            rb.AddForce(new Vector3(forceAmount, 0, 0));
         }
 
         if (Input.GetAxisRaw("Horizontal") < 0 && Mathf.Abs(rb.velocity.x) < maxSpeed)
         {
-            rb.AddForce(new Vector3(-1 * forceAmount, 0, 0));
+            rb.AddForce(new Vector3(-forceAmount, 0, 0));
         }
 
         // Forward takes priority over backward through the else.
@@ -40,7 +40,7 @@ public class SphereMovement : MonoBehaviour
         }
         else if (Input.GetAxisRaw("Vertical") < 0 && Mathf.Abs(rb.velocity.z) < maxSpeed)
         {
-            rb.AddForce(new Vector3(0f, 0, -1 * forceAmount));
+            rb.AddForce(new Vector3(0f, 0, -forceAmount));
         }
     }
 }
