@@ -33,8 +33,7 @@ public class PickUpBody : MonoBehaviour
 
 
             //De-activating current body
-            GameObject playerPrefab = player.gameObject;
-            playerPrefab.SetActive(false);
+            player.gameObject.SetActive(false);
 
             //Activating new body
             GameObject newPlayer = CapsulePlayerPrefab;
